@@ -42,6 +42,58 @@ namespace MidaVan{
             }
         }
 
+        /// <summary>
+        /// Every setting starts at the value its Reset method or DefaultValue names. The groups
+        /// come first, because the colour and font change handlers walk them.
+        /// </summary>
+        public CustomOutbar(){
+            groups = CreateGroups();
+
+            itemsForeColor = Consts.DefaultItemsForeColor;
+            itemsDisabledForeColor = Consts.DefaultDisabledCaptionColor;
+            itemSpace = Consts.DefaultItemSpace;
+            itemStyle = Consts.DefaultItemStyle;
+            groupSpace = Consts.DefaultGroupSpace;
+            groupCursor = Consts.DefaultGroupCursor;
+            hotTrack = false;
+            hotTrackColor = Consts.DefaultHotTrackColor;
+            innerBorderStyle = BorderStyle.None;
+            outerBorderStyle = BorderStyle.Sunken;
+
+            scrollArrowSize = new Size(Consts.DefaultScrollArrowSizeWidth, Consts.DefaultScrollArrowSizeHeight);
+            scrollButtonsDistance = new Point(Consts.DefaultScrollButtonsDistanceX, Consts.DefaultScrollButtonsDistanceY);
+            scrollType = ScrollType.ScrollButtons;
+            hideScrollBar = true;
+            scrollCount = Consts.DefaultScrollCount;
+            scrollTime = Consts.DefaultScrollTime;
+
+            headerBackColor = Consts.DefaultHeaderBackColor;
+            headerForeColor = Consts.DefaultHeaderForeColor;
+            captionAlignment = StringAlignment.Center;
+
+            gradientBeginColor = Consts.DefaultGradientBeginColor;
+            gradientEndColor = Consts.DefaultGradientEndColor;
+            backgroundMode = BackgroundMode.None;
+
+            allowDragGroups = true;
+            allowDragItems = true;
+            dragCaptionColor = Consts.DefaultDragCaptionColor;
+            dragCaptionFontColor = Consts.DefaultDragCaptionFontColor;
+            dragPlaceColor = Consts.DefaultDragPlaceColor;
+            dragPlace = -1;
+
+            scrollBar = new System.Windows.Forms.VScrollBar();
+            scrollBar.Visible = false;
+            scrollBar.Scroll += new ScrollEventHandler(OnScroll);
+            Controls.Add(scrollBar);
+
+            SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
+                     ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            AllowDrop = true;
+
+            XPThemes.InitTheme();
+        }
+
         protected override void Dispose(bool disposing){
             if (disposing){
                 foreach (CustomOutbarGroup group in (Groups as ICollection)){
@@ -400,6 +452,20 @@ namespace MidaVan{
             {
                 Cursor = Cursors.No;
                 UpdateDragGroupPos(args.X, args.Y);
+            }
+        }
+
+        /// <summary>
+        /// A left press records what it hit and where, for the drag thresholds and the click on
+        /// release, and shows the pressed look.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs args){
+            base.OnMouseDown(args);
+            if (args.Button == MouseButtons.Left){
+                GetHitTest(new Point(args.X, args.Y), ref mouseDownHitTest);
+                mouseDownPos = new Point(args.X, args.Y);
+                mouseDown = true;
+                DoMouseDown();
             }
         }
 
@@ -837,7 +903,7 @@ namespace MidaVan{
         }
 
         /// <summary>
-        /// Pushes the new colour only to groups that still inherit it (ParentForeColor); groups
+        /// Pushes the new colour only to groups that still inherit it (ParentItemsForeColor); groups
         /// with their own colour keep it. The other inherited properties below follow the same
         /// pattern.
         /// </summary>
@@ -848,7 +914,7 @@ namespace MidaVan{
                 if (itemsForeColor != value){
                     itemsForeColor = value;
                     foreach (CustomOutbarGroup group in (Groups as ICollection)){
-                        if (group.ParentForeColor)
+                        if (group.ParentItemsForeColor)
                             group.UpdateItemsForeColor(value);
                     }
                 }
@@ -1472,7 +1538,7 @@ namespace MidaVan{
                 if (dragCaptionColor != value){
                     dragCaptionColor = value;
                     foreach (CustomOutbarGroup group in (Groups as ICollection)){
-                        if (group.ParentDragCaptionFontColor)
+                        if (group.ParentDragCaptionColor)
                             group.UpdateDragCaptionColor(value);
                     }
                 }             

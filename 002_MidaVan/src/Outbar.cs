@@ -211,7 +211,7 @@ namespace MidaVan
 				case StringAlignment.Center:editor.TextAlign = HorizontalAlignment.Center;	break;
 				case StringAlignment.Far:	editor.TextAlign = HorizontalAlignment.Right;	break;
 			}
-			editor.BorderStyle = BorderStyle.None;
+			editor.BorderStyle = System.Windows.Forms.BorderStyle.None;
 			editor.Text = Group.Caption;
 			editor.Location = new Point(r.X - 1, r.Y);
 			editor.Size = r.Size;

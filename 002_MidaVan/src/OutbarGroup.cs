@@ -277,6 +277,27 @@ namespace MidaVan
 			visibleRows = totalRows;
 		}
 
+		/// <summary>
+		/// Lays out the header, the items and the two scroll buttons from the group's origin. The
+		/// buttons take the bar's button size at the right, ScrollButtonsDistance in from the
+		/// edge: the up button below the header, or in the header itself when the bar puts them
+		/// there. CalcLocation sets the down button's Y.
+		/// </summary>
+		protected internal override void CalcSize(int Width)
+		{
+			base.CalcSize(Width);
+			CalcItemsSize(Width);
+
+			Outbar ParentOutbar = this.Outbar as Outbar;
+			Size ButtonSize = ParentOutbar.GetButtonSize();
+			Point ScrollButtonsDistance = ParentOutbar.ScrollButtonsDistance;
+			int left = Width - ScrollButtonsDistance.X - ButtonSize.Width;
+			int top = ParentOutbar.ScrollButtonsInHeader ? 0 : HeaderRect.Height + ScrollButtonsDistance.Y;
+
+			buttonUpRect = new Rectangle(left, top, ButtonSize.Width, ButtonSize.Height);
+			buttonDownRect = new Rectangle(left, 0, ButtonSize.Width, ButtonSize.Height);
+		}
+
 		protected override IOutbarItems CreateItems()
 		{
 			return new OutbarItems(this);
@@ -379,7 +400,7 @@ namespace MidaVan
 		protected internal void PaintButtons(Graphics Graphics)
 		{
 			Outbar outbar = (this.Outbar as Outbar);
-			if (outbar.ScrollType == ScrollType.ActiveGroup)
+			if (outbar.ScrollType == ScrollType.ScrollButtons)
 				outbar.PaintScrollButtons(Graphics, 
 					ButtonUpRect, ButtonDownRect, 
 					ButtonUpVisible,

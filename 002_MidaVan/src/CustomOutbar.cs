@@ -1133,7 +1133,8 @@ namespace MidaVan{
         bool dragging;
         /// <summary>
         /// Sets the drop effect: None when there is no valid slot or the target group is ReadOnly.
-        /// Copy when Ctrl (KeyState bit 8) is held and the source allows copying. Move otherwise.
+        /// Copy when Ctrl (KeyState bit 8, or the modifier keys where KeyState lacks it) is held and
+        /// the source allows copying. Move otherwise.
         /// </summary>
         protected virtual void UpdateDrag(DragEventArgs Drgevent) {
 
@@ -1145,7 +1146,7 @@ namespace MidaVan{
                   ((IOutbarGroupEx)selectedGroup).ReadOnly) {
                       Drgevent.Effect = DragDropEffects.None;
             }else{
-                if ((Drgevent.KeyState & 8) != 0 &&
+                if (((Drgevent.KeyState & 8) != 0 || (Control.ModifierKeys & Keys.Control) != 0) &&
                      (Drgevent.AllowedEffect & DragDropEffects.Copy) != 0) {
                          Drgevent.Effect = DragDropEffects.Copy;
                 }else{
@@ -1322,13 +1323,14 @@ namespace MidaVan{
 
         /// <summary>
         /// Escape cancels. Releasing the left button (KeyState bit 1 cleared) drops. Otherwise the
-        /// drag continues.
+        /// drag continues. Where KeyState carries no mouse buttons (Mono), the button state itself
+        /// is read.
         /// </summary>
         protected override void OnQueryContinueDrag(QueryContinueDragEventArgs qcdevent) {
             if (qcdevent.EscapePressed) {
                 qcdevent.Action = DragAction.Cancel;
             }else{
-                if ((qcdevent.KeyState & 1) == 0) {
+                if ((qcdevent.KeyState & 1) == 0 && (Control.MouseButtons & MouseButtons.Left) == 0) {
                     qcdevent.Action = DragAction.Drop;
                 }else
                     qcdevent.Action = DragAction.Continue;
@@ -1418,8 +1420,9 @@ namespace MidaVan{
         protected override void OnDragDrop(DragEventArgs drgevent){
             base.OnDragDrop(drgevent);
             try{
+                // Mono raises DragDrop even where the last DragOver refused the drop.
                 IOutbarItem obj = drgevent.Data.GetData(GetTypeOfItem()) as IOutbarItem;
-                if (obj == null)
+                if (obj == null || drgevent.Effect == DragDropEffects.None)
                     return;
 
                 IOutbarItem item = obj.Clone();
@@ -1444,11 +1447,11 @@ namespace MidaVan{
 
         /// <summary>
         /// Needs a selected group and a real slot, since GetDragPlaceRect indexes that group's
-        /// items.
+        /// items. The arrows reach one pixel past that rectangle, so one pixel more is repainted.
         /// </summary>
         protected internal void InvalidateDragPlace() {
             if (dragPlace >= 0 && selectedGroup != null)
-                InvalidateRect(GetDragPlaceRect());
+                InvalidateRect(Rectangle.Inflate(GetDragPlaceRect(), 1, 1));
         }
 
         int dragPlace;

@@ -510,6 +510,10 @@ namespace MidaVan
 									
 										//put to the screen
 										graphics.DrawImageUnscaled(bufferImage, borders, rect.Top, viewImage.Width, viewImage.Height);
+										// Under Mono the frame reaches the X server only at its next round trip, and reading
+										// the pointer position is one.
+										graphics.Flush();
+										Point pointer = MousePosition;
 			
 										long end = DateTime.Now.Ticks;
 			

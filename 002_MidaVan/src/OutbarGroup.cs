@@ -567,6 +567,11 @@ namespace MidaVan
 			PaintGroup(graphics);
 			PaintItems(graphics);	
 			PaintButtons(graphics);
+			// With the buttons in the headers, the selected group's down button lies in the next
+			// header, which has just been painted over it.
+			Outbar outbar = this.Outbar as Outbar;
+			if (outbar.ScrollButtonsInHeader && outbar.SelectedGroup != this && DrawButtonInHeader())
+				((OutbarGroup)outbar.SelectedGroup).PaintButtons(graphics);
 		}
 
 		public virtual void ResetGroupHotStyle()

@@ -1211,7 +1211,8 @@ namespace MidaVan{
 
         /// <summary>
         /// Switching modes discards any running timer. A timer of the same mode is kept, so its
-        /// delay is not restarted. The first tick runs at once instead of after the delay.
+        /// delay is not restarted. The first tick runs at once instead of after the delay, except
+        /// in ExpandGroup mode, where the group opens only once the pointer has stayed that long.
         /// </summary>
         protected internal void CreateScrollTimer(ScrollMode mode, int delay) {
             if (scrollMode != mode)
@@ -1222,7 +1223,8 @@ namespace MidaVan{
                 timer.Tick += new EventHandler(OnScrollTimer);
                 timer.Interval = delay;
                 timer.Enabled = true;
-                OnScrollTimer(null, null);
+                if (mode != ScrollMode.ExpandGroup)
+                    OnScrollTimer(null, null);
             }
         }
 

@@ -110,33 +110,31 @@ namespace MidaVan
 
 		/// <summary>
 		/// Lays the whole bar out again, since a change in one group moves the groups below it.
+		/// A selected item that left the list is dropped, and with no top item the first item is
+		/// the top.
 		/// </summary>
 		public void UpdateItems()
 		{
+			if (selectedItem != null && items.IndexOf(selectedItem) < 0)
+				selectedItem = null;
+			if (topItem == null && items.Count > 0)
+				topItem = (IOutbarItem)items[0];
+
 			CustomOutbar outbar = Outbar;
 			if (outbar != null)
 				outbar.UpdateOutbar();
 		}
 
-		/// <summary>
-		/// The first item in the group becomes the top item.
-		/// </summary>
 		protected internal virtual void ItemInserted(IOutbarItem Item)
 		{
-			if (topItem == null)
-				topItem = Item;
 		}
 
 		/// <summary>
-		/// Runs while the item is still in the list: a removed selected item leaves no selection,
-		/// and a removed top item hands the top to its next neighbour, or to the previous one when
-		/// it was last.
+		/// Runs while the item is still in the list: a removed top item hands the top to its next
+		/// neighbour, or to the previous one when it was last.
 		/// </summary>
 		protected internal virtual void ItemRemoved(IOutbarItem Item)
 		{
-			if (selectedItem == Item)
-				SelectedItem = null;
-
 			if (topItem == Item)
 			{
 				int index = items.IndexOf(Item);
@@ -147,12 +145,13 @@ namespace MidaVan
 			}
 		}
 
+		/// <summary>
+		/// A set may be half of a Move, where the old item stays in the list at the other index,
+		/// so the top goes back to the first item once the list has changed.
+		/// </summary>
 		protected internal virtual void ItemSet(IOutbarItem OldItem, IOutbarItem NewItem)
 		{
-			if (selectedItem == OldItem)
-				SelectedItem = null;
-			if (topItem == OldItem)
-				topItem = NewItem;
+			topItem = null;
 		}
 
 		protected internal virtual void ItemsCleared()

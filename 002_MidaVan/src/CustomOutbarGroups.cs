@@ -80,7 +80,8 @@ namespace MidaVan
 			BeginUpdate();
 			try
 			{
-				if(value != null)
+				// In a Move the replaced group is still in the list at the other index.
+				if(value != null && !List.Contains(value))
 					((CustomOutbarGroup)value).Groups = null;
 			}
 			finally

@@ -82,7 +82,8 @@ namespace MidaVan
 			BeginUpdate();
 			try
 			{
-				if (value != null)
+				// In a Move the replaced item is still in the list at the other index.
+				if (value != null && !List.Contains(value))
 					((CustomOutbarItem)value).Items = null;
 			}
 			finally

@@ -21,7 +21,8 @@ namespace MidaVan
 				DrawFrame(Graphics, Rect, SystemColors.ControlLightLight, SystemColors.ControlDarkDark, Sides);
 			else if ((Style & Border3DStyle.SunkenOuter) != 0)
 				DrawFrame(Graphics, Rect, SystemColors.ControlDark, SystemColors.ControlLightLight, Sides);
-			Rect.Inflate(-1, -1);
+			if ((Style & (Border3DStyle.RaisedOuter | Border3DStyle.SunkenOuter)) != 0)
+				Rect.Inflate(-1, -1);
 
 			if ((Style & Border3DStyle.RaisedInner) != 0)
 				DrawFrame(Graphics, Rect, SystemColors.ControlLight, SystemColors.ControlDark, Sides);

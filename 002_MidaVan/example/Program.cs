@@ -5,12 +5,14 @@ using System.Windows.Forms;
 namespace MidaVan.Example
 {
 	/// <summary>
-	/// A form with an Outbar of three groups; the first has more items than fit. Clicks and group
-	/// changes are written to the console, and F2 edits the selected group's caption.
+	/// A form with an Outbar of three groups, the first with more items than fit, and an XPOutbar
+	/// of three groups, the last collapsed. Clicks and group changes are written to the console,
+	/// and F2 edits the Outbar's selected group's caption.
 	/// </summary>
 	public class ExampleForm : Form
 	{
 		private Outbar outbar = new Outbar();
+		private XPOutbar xpOutbar = new XPOutbar();
 
 		public ExampleForm()
 		{
@@ -45,6 +47,35 @@ namespace MidaVan.Example
 					outbar.EditGroupCaption(outbar.SelectedGroup);
 			};
 			Controls.Add(outbar);
+
+			xpOutbar.Dock = DockStyle.Right;
+			xpOutbar.Width = 200;
+			xpOutbar.SmallImages = CreateImages(16);
+			xpOutbar.ItemStyle = ItemStyle.SmallIconsText;
+			xpOutbar.HotTrack = true;
+			xpOutbar.UseFading = true;
+			xpOutbar.BackgroundMode = BackgroundMode.ThemedBackground;
+			xpOutbar.GradientBeginColor = Color.FromArgb(123, 162, 231);
+			xpOutbar.GradientEndColor = Color.FromArgb(99, 117, 214);
+			foreach (string caption in new string[] { "Tasks", "Places", "Details" })
+			{
+				XPOutbarGroup group = new XPOutbarGroup();
+				group.Caption = caption;
+				xpOutbar.Groups.Add(group);
+				for (int i = 0; i < 4; i++)
+				{
+					XPOutbarItem item = new XPOutbarItem();
+					item.Caption = caption + " link " + (i + 1);
+					item.ImageIndex = i % 4;
+					group.Items.Add(item);
+				}
+			}
+			((XPOutbarGroup)xpOutbar.Groups[2]).Collapse();
+			xpOutbar.ItemClick += delegate(object sender, GroupItemEventArgs e)
+			{
+				Console.WriteLine("XP ItemClick: " + e.Group.Caption + " / " + ((XPOutbarItem)e.Item).Caption);
+			};
+			Controls.Add(xpOutbar);
 		}
 
 		private void AddGroup(string caption, int count)

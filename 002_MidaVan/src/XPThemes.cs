@@ -52,6 +52,21 @@ namespace MidaVan
 		}
 
 		/// <summary>
+		/// The colour behind a group's items in the current scheme.
+		/// </summary>
+		public static Color GetItemsAreaColor()
+		{
+			if (!opened)
+				return SystemColors.Window;
+			switch (scheme)
+			{
+				case XPScheme.HomeStead: return Consts.HomeSteadItemsAreaColor;
+				case XPScheme.Metallic: return Consts.MetallicItemsAreaColor;
+				default: return Consts.BlueItemsAreaColor;
+			}
+		}
+
+		/// <summary>
 		/// The caption colour of an item in a group: the XP link colours, lighter when hot.
 		/// </summary>
 		public static Color GetGroupItemCaptionColor(bool Hot)

@@ -903,9 +903,9 @@ namespace MidaVan{
         }
 
         /// <summary>
-        /// Pushes the new colour only to groups that still inherit it (ParentItemsForeColor); groups
-        /// with their own colour keep it. The other inherited properties below follow the same
-        /// pattern.
+        /// Pushes the new colour only to groups that still inherit it (ParentItemsForeColor);
+        /// groups with their own colour keep it. The other inherited properties below follow the
+        /// same pattern.
         /// </summary>
         [Category("Outbar")]
         public Color ItemsForeColor {

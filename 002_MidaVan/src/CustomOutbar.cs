@@ -742,6 +742,21 @@ namespace MidaVan{
             }
         }
 
+        /// <summary>
+        /// Ends an animation frame drawn straight to the screen, begun at the Begin ticks: shows it
+        /// and sleeps for what is left of ScrollTime. DateTime ticks are 100 ns, so ScrollTime *
+        /// 10000 converts milliseconds to ticks. Under Mono the frame reaches the X server only at
+        /// its next round trip, and reading the pointer position is one.
+        /// </summary>
+        protected internal void FinishFrame(Graphics Graphics, long Begin){
+            Graphics.Flush();
+            Point pointer = MousePosition;
+
+            long delta = ScrollTime * 10000L - DateTime.Now.Ticks + Begin;
+            if (delta > 0)
+                System.Threading.Thread.Sleep(new TimeSpan(delta));
+        }
+
         protected internal void SetGroups(IOutbarGroups Groups){
             groups = Groups;
         }

@@ -510,19 +510,7 @@ namespace MidaVan
 									
 										//put to the screen
 										graphics.DrawImageUnscaled(bufferImage, borders, rect.Top, viewImage.Width, viewImage.Height);
-										// Under Mono the frame reaches the X server only at its next round trip, and reading
-										// the pointer position is one.
-										graphics.Flush();
-										Point pointer = MousePosition;
-			
-										long end = DateTime.Now.Ticks;
-			
-										// DateTime ticks are 100 ns, so ScrollTime * 10000
-										// converts milliseconds to ticks. The thread sleeps only
-										// for what is left of the frame.
-										long delta = ScrollTime * 10000L - end + begin;
-										if(delta > 0)
-											Thread.Sleep(new TimeSpan(delta));
+										FinishFrame(graphics, begin);
 									}
 								}
 								finally

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Threading;
 using System.Windows.Forms;
 using MidaVan.Design;
 
@@ -179,15 +178,7 @@ namespace MidaVan
 						attributes.SetColorMatrix(matrix);
 						graphics.DrawImageUnscaled(back, rect.Location);
 						graphics.DrawImage(front, rect, 0, 0, rect.Width, rect.Height, GraphicsUnit.Pixel, attributes);
-
-						// Under Mono the frame reaches the X server only at its next round trip, and
-						// reading the pointer position is one.
-						graphics.Flush();
-						Point pointer = MousePosition;
-
-						long delta = ScrollTime * 10000L - DateTime.Now.Ticks + begin;
-						if (delta > 0)
-							Thread.Sleep(new TimeSpan(delta));
+						FinishFrame(graphics, begin);
 					}
 				}
 			}

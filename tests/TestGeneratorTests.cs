@@ -18,7 +18,7 @@ namespace Tests {
     const string ModelToTestCases = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">" +
       "<xsl:template match=\"/model\"><suite><xsl:for-each select=\"state\"><case name=\"test{@name}\"/></xsl:for-each></suite></xsl:template></xsl:stylesheet>";
     const string TestCasesToProgram = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:output method=\"text\"/>" +
-      "<xsl:template match=\"/suite\">class T {<xsl:for-each select=\"case\"> void <xsl:value-of select=\"@name\"/>() {}</xsl:for-each> }</xsl:template></xsl:stylesheet>";
+      "<xsl:template match=\"/suite\">class T {<xsl:for-each select=\"case\"> bool <xsl:value-of select=\"@name\"/>() { return 1 &lt; 2; }</xsl:for-each> }</xsl:template></xsl:stylesheet>";
     const string Malformed = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\"><xsl:template match=\"/\"><open></xsl:template></xsl:stylesheet>";
 
     readonly string folder = Path.Combine(Path.GetTempPath(), "tg" + Guid.NewGuid().ToString("N"));
@@ -96,7 +96,7 @@ namespace Tests {
       Assert.Equal(VisioToModel, Stage("ctlVisioToModel").TxtXsl.Text);
       Assert.Contains("<state name=\"Run\" />", Stage("ctlVisioToModel").TxtOutput.Text);
       Assert.Contains("<case name=\"testRun\" />", Stage("ctlModelToTestCases").TxtOutput.Text);
-      Assert.Equal("class T { void testIdle() {} void testRun() {} }", Stage("ctlTestCasesToProgram").TxtOutput.Text);
+      Assert.Equal("class T { bool testIdle() { return 1 < 2; } bool testRun() { return 1 < 2; } }", Stage("ctlTestCasesToProgram").TxtOutput.Text);
       Assert.Same(Find<TabPage>("tabTestCasesToProgram"), Find<TabControl>("tabTexts").SelectedTab);
     }
 

@@ -28,7 +28,9 @@ namespace TestGenerator {
 
           // Prepare the output.
           StringBuilder outputBuilder = new StringBuilder();
-          XmlWriterSettings settings = new XmlWriterSettings();
+          // Starts from the stylesheet's own output settings, so a text method writes program
+          // source as it is, with no entities.
+          XmlWriterSettings settings = transform.OutputSettings.Clone();
           // Auto lets a stylesheet emit fragments or plain text, such as program source, instead
           // of one rooted document.
           settings.ConformanceLevel = ConformanceLevel.Auto;

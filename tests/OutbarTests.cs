@@ -69,10 +69,12 @@ namespace Tests {
     public void GroupsAndItemsAreBuiltInBatchesAndTheSelectionFollowsRemovals() {
       Assert.Same(a, bar.SelectedGroup);
 
+      Assert.False(a.Items.UpdatesLocked);
       a.Items.BeginUpdate();
       OutbarItem first = new OutbarItem { Caption = "first" };
       a.Items.Insert(0, first);
       Assert.Equal(Rectangle.Empty, first.ItemRect);
+      Assert.True(a.Items.UpdatesLocked);
       a.Items.EndUpdate();
       Assert.NotEqual(Rectangle.Empty, first.ItemRect);
       Assert.Same(a, first.Group);
@@ -142,8 +144,10 @@ namespace Tests {
       bar.AllowDragItems = true;
       Assert.True(a.AllowDragItems);
 
-      OutbarGroup joined = new OutbarGroup();
+      // A group takes its own selection style before it joins a bar, as designer code sets it.
+      OutbarGroup joined = new OutbarGroup { SelectionStyle = SelectionStyle.Flat };
       bar.Groups.Add(joined);
+      Assert.Equal(SelectionStyle.Flat, joined.SelectionStyle);
       Assert.Same(font, joined.Font);
       Assert.Same(bar.LargeImages, joined.GetImageList());
       bar.ItemStyle = ItemStyle.SmallIcons;
@@ -290,6 +294,21 @@ namespace Tests {
       bar.OnScroll(bar.ScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, 3));
       Assert.Same(a.Items[3], a.TopItem);
       Assert.True(a.Items[3].ItemRect.Top >= a.ItemsRect.Top);
+
+      // Sixteen large icons fill five rows of three that fit, and a sixth row of one that is
+      // hidden: that partial row still needs the bar.
+      bar.OnScroll(bar.ScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, 0));
+      bar.ItemStyle = ItemStyle.LargeIcons;
+      a.Items.Remove(a.Items[0]);
+      Assert.False(bar.ScrollBar.Visible);
+      a.Items.BeginUpdate();
+      for (int i = 0; i < 5; i++) {
+        a.Items.Add(new OutbarItem { ImageIndex = 0 });
+      }
+      a.Items.EndUpdate();
+      Assert.True(a.Items[15].ItemRect.Bottom > a.ItemsRect.Bottom);
+      Assert.True(bar.ScrollBar.Visible);
+      Assert.Equal(6, a.TotalRows);
     }
 
     [Fact]

@@ -63,7 +63,7 @@ namespace MidaVan
 		
 		public bool UpdatesLocked
 		{
-			get { return (updateCount == 0); }
+			get { return (updateCount != 0); }
 		}
 
           #endregion

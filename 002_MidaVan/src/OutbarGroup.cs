@@ -260,8 +260,6 @@ namespace MidaVan
 
 				perrow ++;
 
-				// A row is counted only when it fills, so a last partial row is left out of
-				// totalRows.
 				if (perrow < ItemsPerRow) 
 					left += ImageList.ImageSize.Width + ItemSpace * 2;
 				else 
@@ -272,6 +270,9 @@ namespace MidaVan
 					totalRows ++;
 				}
 			}
+			// A last row that is only partly filled is a row too.
+			if (perrow > 0)
+				totalRows ++;
 
 			// After layout every row is treated as visible until SetTopItem narrows it.
 			visibleRows = totalRows;
@@ -881,7 +882,7 @@ namespace MidaVan
 		protected internal void UpdateSelectionStyle(SelectionStyle value)
 		{
 			selectionStyle = value;
-			Outbar.InvalidateRect(ItemsRect);
+			InvalidateRect(ItemsRect);
 		}
 
 		protected internal void UpdateSunkSelected(bool value)

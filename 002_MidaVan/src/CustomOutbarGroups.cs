@@ -37,6 +37,16 @@ namespace MidaVan
 			outbar.UpdateOutbar();
 		}
 
+		/// <summary>
+		/// Clear bypasses OnRemoveComplete, so the groups leave the bar here.
+		/// </summary>
+		protected override void OnClear()
+		{
+			foreach (CustomOutbarGroup group in List)
+				group.Groups = null;
+			base.OnClear();
+		}
+
 		protected override void OnClearComplete()
 		{
 			outbar.GroupsCleared();

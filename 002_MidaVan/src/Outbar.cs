@@ -202,6 +202,7 @@ namespace MidaVan
 			if(((OutbarGroup)Group).ReadOnly)
 				return;
 
+			CancelGroupEditing();
 			editor = new TextBox();
 			editGroup = (OutbarGroup)Group;
 			Rectangle r = editGroup.CaptionRect;

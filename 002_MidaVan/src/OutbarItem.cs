@@ -134,9 +134,7 @@ namespace MidaVan
 					int left_pos = Consts.DefaultEdgeMaxSize + 
 								   Consts.DefaultDragArrowSize * 2;
 					image_rect = new Rectangle(left_pos, Top, image_size.Width, image_size.Height);
-					// The caption offset adds the image height, not its width, which matches only
-					// for square icons.
-					left_pos += image_size.Height + Consts.DefaultImageTextSize;
+					left_pos += image_size.Width + Consts.DefaultImageTextSize;
 					caption_rect = new Rectangle(left_pos, Top, caption_size.Width, caption_size.Height);
 					OutbarUtils.VCenterRect(ref image_rect, item_height);
 					OutbarUtils.VCenterRect(ref caption_rect, item_height);

@@ -13,7 +13,7 @@ namespace MidaVan.Design
 		{
 			// The two arrays pair up by index, so they must keep the same length. Each tab here is
 			// scoped to the selected component.
-			Type[]  tabClasses = new Type[] {typeof(System.Windows.Forms.Design.PropertyTab), typeof(System.Windows.Forms.Design.EventsTab)};
+			Type[]  tabClasses = new Type[] {typeof(System.Windows.Forms.PropertyGridInternal.PropertiesTab), typeof(System.Windows.Forms.Design.EventsTab)};
 			System.ComponentModel.PropertyTabScope[] tabScopes =
 							  new System.ComponentModel.PropertyTabScope[]
 							  {System.ComponentModel.PropertyTabScope.Component,System.ComponentModel.PropertyTabScope.Component};

@@ -174,8 +174,8 @@ namespace MidaVan{
 
                 // The pen is one pixel wide, and right - 1 keeps the line inside the marker
                 // rectangle.
-                Graphics.DrawLine(new Pen(selectedGroup.DragPlaceColor),
-                                           left, pos, right - 1, pos);
+                using (Pen pen = new Pen(selectedGroup.DragPlaceColor))
+                    Graphics.DrawLine(pen, left, pos, right - 1, pos);
 
                 if (hasTopArrow){
 
@@ -238,8 +238,8 @@ namespace MidaVan{
 
                 int pos = GetDragPlacePos();
 
-                Graphics.DrawLine(new Pen(selectedGroup.DragPlaceColor),
-                                           pos, top , pos , bottom - 1);
+                using (Pen pen = new Pen(selectedGroup.DragPlaceColor))
+                    Graphics.DrawLine(pen, pos, top , pos , bottom - 1);
 
                 if (hasTopArrow){
 
@@ -321,7 +321,8 @@ namespace MidaVan{
             switch (outerBorderStyle){
                 case BorderStyle.None : break;
                 case BorderStyle.Flat :
-                    Graphics.DrawRectangle(new Pen(BackColor), Rect);
+                    using (Pen pen = new Pen(BackColor))
+                        Graphics.DrawRectangle(pen, Rect);
                     break;
                 case BorderStyle.Raised :
                     OutbarUtils.DrawBorder3D(Graphics, Rect, Border3DStyle.RaisedOuter, 
@@ -341,7 +342,8 @@ namespace MidaVan{
             switch (innerBorderStyle){
                 case BorderStyle.None : break;
                 case BorderStyle.Flat :
-                    Graphics.DrawRectangle(new Pen(BackColor), Rect);
+                    using (Pen pen = new Pen(BackColor))
+                        Graphics.DrawRectangle(pen, Rect);
                     break;
                 case BorderStyle.Raised :
                     OutbarUtils.DrawBorder3D(Graphics, Rect, Border3DStyle.RaisedInner, 
@@ -1615,7 +1617,8 @@ namespace MidaVan{
                            new Point(Rect.Left + Rect.Width / 2,Rect.Bottom),
                            new Point(Rect.Right,Rect.Top - 1)};
             }
-            Graphics.FillPolygon(new SolidBrush(Color),	points);
+            using (Brush brush = new SolidBrush(Color))
+                Graphics.FillPolygon(brush,	points);
         }
 
         protected internal void PaintEdge(Graphics Graphics, GroupStyle GroupStyle,
@@ -1666,7 +1669,8 @@ namespace MidaVan{
                 else
                     OutbarUtils.PaintEdgeButton(Graphics, ref rect, UpPressed);
 
-                Graphics.FillRectangle(new SolidBrush(SystemColors.Control), rect);
+                using (Brush brush = new SolidBrush(SystemColors.Control))
+                    Graphics.FillRectangle(brush, rect);
 
                 rect = new Rectangle(UpRect.Location, scrollArrowSize);
                 OutbarUtils.CenterRectInRect(ref rect, UpRect);
@@ -1682,7 +1686,8 @@ namespace MidaVan{
                 else
                     OutbarUtils.PaintEdgeButton(Graphics, ref rect, DownPressed);
 
-                Graphics.FillRectangle(new SolidBrush(SystemColors.Control), rect);
+                using (Brush brush = new SolidBrush(SystemColors.Control))
+                    Graphics.FillRectangle(brush, rect);
 
                 rect = new Rectangle(DownRect.Location, scrollArrowSize);
                 OutbarUtils.CenterRectInRect(ref rect, DownRect);

@@ -360,9 +360,9 @@ namespace MidaVan
 			if(group != null)
 			{
 				if(group.IsButtonUpShowing())
-					Graphics.ExcludeClip(new Region(group.ButtonUpRect));
+					Graphics.ExcludeClip(group.ButtonUpRect);
 				if(group.IsButtonDownShowing())
-					Graphics.ExcludeClip(new Region(group.ButtonDownRect));
+					Graphics.ExcludeClip(group.ButtonDownRect);
 			}
 		}
 		#endregion

@@ -178,7 +178,9 @@ namespace MidaVan
 				color = DragCaptionFontColor;
 
 			stringFormat.Trimming = StringTrimming.EllipsisCharacter;
-			Graphics.DrawString(Caption, Font, new SolidBrush(color), CaptionRect, stringFormat);
+			using (SolidBrush brush = new SolidBrush(color))
+				Graphics.DrawString(Caption, Font, brush, CaptionRect, stringFormat);
+			stringFormat.Dispose();
 		}
 
 		private void PaintHeader(Graphics Graphics)
@@ -197,7 +199,8 @@ namespace MidaVan
 
 			Color HeaderColor = this.Outbar.DragGroup == this ? DragCaptionColor : HeaderBackColor;
 
-			Graphics.FillRectangle(new SolidBrush(HeaderColor), Rect);
+			using (SolidBrush brush = new SolidBrush(HeaderColor))
+				Graphics.FillRectangle(brush, Rect);
 		}
 
 		private void PaintImage(Graphics Graphics)

@@ -42,7 +42,8 @@ namespace MidaVan
 				}
 
 				Color color = is_pressed ? o_group.SelectionPressedColor : o_group.SelectionColor;
-				Graphics.FillRectangle(new SolidBrush(color), b_rect);
+				using (SolidBrush brush = new SolidBrush(color))
+					Graphics.FillRectangle(brush, b_rect);
 			}
 
 			// Paint the image
@@ -77,7 +78,9 @@ namespace MidaVan
 			StringFormat sf = new StringFormat(StringFormatFlags.NoWrap);
 			sf.Trimming = StringTrimming.EllipsisCharacter;			
 			 
-			graphics.DrawString(Caption, Font, new SolidBrush(fore_color), CaptionRect, sf);
+			using (SolidBrush brush = new SolidBrush(fore_color))
+				graphics.DrawString(Caption, Font, brush, CaptionRect, sf);
+			sf.Dispose();
 		}
 
 		protected internal override bool MouseOn(Point Pt)

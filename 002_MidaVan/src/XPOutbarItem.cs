@@ -28,8 +28,11 @@ namespace MidaVan
 			else
 				ForeCol = DisabledForeColor;
 
-            Graphics.DrawString(Caption, Fnt, new SolidBrush(ForeCol), 
-				CaptionRect, new StringFormat(StringFormatFlags.NoWrap));
+			using (SolidBrush CaptionBrush = new SolidBrush(ForeCol))
+			using (StringFormat CaptionFormat = new StringFormat(StringFormatFlags.NoWrap))
+				Graphics.DrawString(Caption, Fnt, CaptionBrush, CaptionRect, CaptionFormat);
+			if (HotItem)
+				Fnt.Dispose();
 		}
 
 		void PaintImage(Graphics Graphics)

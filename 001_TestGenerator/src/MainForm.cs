@@ -18,8 +18,7 @@ namespace TestGenerator {
       // own tab.
       UseWaitCursor = true;
       try {
-        if (ProcessAll()) {
-        }
+        ProcessAll();
       }
       finally {
         UseWaitCursor = false;

@@ -782,7 +782,7 @@ namespace MidaVan{
         }
 
         public virtual void ResetItemSpace() {
-            ItemSpace = 5;
+            ItemSpace = Consts.DefaultItemSpace;
         }
 
         public virtual void ResetItemStyle() {
@@ -790,7 +790,7 @@ namespace MidaVan{
         }
 
         public virtual void ResetGroupSpace() {
-            GroupSpace = 1;
+            GroupSpace = Consts.DefaultGroupSpace;
         }
 
         public virtual void ResetGroupCursor() {
@@ -870,7 +870,7 @@ namespace MidaVan{
         }
 
         public virtual bool ShouldSerializeItemSpace(){
-            return itemSpace != 5;
+            return itemSpace != Consts.DefaultItemSpace;
         }
 
         public virtual bool ShouldSerializeHotTrack() {
@@ -988,7 +988,7 @@ namespace MidaVan{
         }
 
         [Category("Outbar")]
-        [DefaultValue(1)]
+        [DefaultValue(Consts.DefaultGroupSpace)]
         public int GroupSpace{
             get {return groupSpace;}
             set {
@@ -1163,7 +1163,7 @@ namespace MidaVan{
                   ((IOutbarGroupEx)selectedGroup).ReadOnly) {
                       Drgevent.Effect = DragDropEffects.None;
             }else{
-                if (((Drgevent.KeyState & 8) != 0 || (Control.ModifierKeys & Keys.Control) != 0) &&
+                if (((Drgevent.KeyState & Consts.CTLKey) != 0 || (Control.ModifierKeys & Keys.Control) != 0) &&
                      (Drgevent.AllowedEffect & DragDropEffects.Copy) != 0) {
                          Drgevent.Effect = DragDropEffects.Copy;
                 }else{
@@ -1349,7 +1349,7 @@ namespace MidaVan{
             if (qcdevent.EscapePressed) {
                 qcdevent.Action = DragAction.Cancel;
             }else{
-                if ((qcdevent.KeyState & 1) == 0 && (Control.MouseButtons & MouseButtons.Left) == 0) {
+                if ((qcdevent.KeyState & Consts.LeftButton) == 0 && (Control.MouseButtons & MouseButtons.Left) == 0) {
                     qcdevent.Action = DragAction.Drop;
                 }else
                     qcdevent.Action = DragAction.Continue;
@@ -1759,11 +1759,11 @@ namespace MidaVan{
         }
 
         public virtual void ResetScrollArrowSize() {
-            ScrollArrowSize = new Size(7, 4);
+            ScrollArrowSize = new Size(Consts.DefaultScrollArrowSizeWidth, Consts.DefaultScrollArrowSizeHeight);
         }
 
         public virtual void ResetScrollButtonsDistance() {
-            ScrollButtonsDistance = new Point(5, 5);
+            ScrollButtonsDistance = new Point(Consts.DefaultScrollButtonsDistanceX, Consts.DefaultScrollButtonsDistanceY);
         }
 
         public virtual void ResetScrollType() {
@@ -1775,19 +1775,21 @@ namespace MidaVan{
         }
 
         public virtual void ResetScrollCount() {
-            ScrollCount = 30;
+            ScrollCount = Consts.DefaultScrollCount;
         }
 
         public virtual void ResetScrollTime() {
-            ScrollTime = 10;
+            ScrollTime = Consts.DefaultScrollTime;
         }
 
         public virtual bool ShouldSerializeScrollArrowSize() {
-            return scrollArrowSize.Width != 7 || scrollArrowSize.Height != 4;
+            return scrollArrowSize.Width != Consts.DefaultScrollArrowSizeWidth ||
+                   scrollArrowSize.Height != Consts.DefaultScrollArrowSizeHeight;
         }
 
         public virtual bool ShouldSerializeScrollButtonsDistance() {
-            return scrollButtonsDistance.X != 5 || scrollButtonsDistance.Y != 5;
+            return scrollButtonsDistance.X != Consts.DefaultScrollButtonsDistanceX ||
+                   scrollButtonsDistance.Y != Consts.DefaultScrollButtonsDistanceY;
         }
 
         System.Windows.Forms.VScrollBar scrollBar;
@@ -1810,7 +1812,7 @@ namespace MidaVan{
             get {return needScroll;}
         }
 
-        [DefaultValue(30)]
+        [DefaultValue(Consts.DefaultScrollCount)]
         [Category("Scrolling")]
         public int ScrollCount {
             get {return scrollCount;}
@@ -1818,7 +1820,7 @@ namespace MidaVan{
             set {scrollCount = value;}
         }
 
-        [DefaultValue(10)]
+        [DefaultValue(Consts.DefaultScrollTime)]
         [Category("Scrolling")]
         public int ScrollTime {
             get {return scrollTime;}

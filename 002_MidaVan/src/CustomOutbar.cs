@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -96,10 +95,10 @@ namespace MidaVan{
 
         protected override void Dispose(bool disposing){
             if (disposing){
-                foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                foreach (CustomOutbarGroup group in Groups){
                     group.Dispose();
                 }
-                ((IList)Groups).Clear();
+                Groups.Clear();
             }
             base.Dispose(disposing);
         }
@@ -114,7 +113,7 @@ namespace MidaVan{
 
         protected override void OnFontChanged(EventArgs args) {
             base.OnFontChanged(args);
-            foreach (CustomOutbarGroup group in (Groups as ICollection)){
+            foreach (CustomOutbarGroup group in Groups){
                 if (group.ParentFont)
                     group.UpdateFont(Font);
             }
@@ -122,7 +121,7 @@ namespace MidaVan{
 
         protected override void OnForeColorChanged(EventArgs args) {
             base.OnForeColorChanged(args);
-            foreach (CustomOutbarGroup group in (Groups as ICollection)){
+            foreach (CustomOutbarGroup group in Groups){
                 if (group.ParentForeColor)
                     group.UpdateForeColor(ForeColor);
             }
@@ -130,14 +129,14 @@ namespace MidaVan{
 
         protected override void OnBackColorChanged(EventArgs args) {
             base.OnBackColorChanged(args);
-            foreach (CustomOutbarGroup group in (Groups as ICollection)){
+            foreach (CustomOutbarGroup group in Groups){
                 if (group.ParentBackColor)
                     group.UpdateBackColor(BackColor);
             }
         }
 
         protected override void OnPaint(PaintEventArgs args){
-            foreach (CustomOutbarGroup group in (Groups as ICollection)){
+            foreach (CustomOutbarGroup group in Groups){
                 group.Paint(args.Graphics);
             }
             PaintDragSelection(args.Graphics);
@@ -164,10 +163,10 @@ namespace MidaVan{
 
                 // The arrows are also dropped when the marker rectangle would stick out of the
                 // items area, so they are never drawn over the group header or the scroll buttons.
-                if (top < ((CustomOutbarGroup)selectedGroup).ItemsRect.Top)
+                if (top < selectedGroup.ItemsRect.Top)
                     hasTopArrow = false;
 
-                if (bottom > ((CustomOutbarGroup)selectedGroup).ItemsRect.Bottom)
+                if (bottom > selectedGroup.ItemsRect.Bottom)
                     hasBottomArrow = false;
 
                 int pos = GetDragPlacePos();
@@ -230,10 +229,10 @@ namespace MidaVan{
 
                 // This is the horizontal counterpart of the bounds check in the list-style
                 // painter: arrows that would leave the items area are suppressed.
-                if (left < ((CustomOutbarGroup)selectedGroup).ItemsRect.Left)
+                if (left < selectedGroup.ItemsRect.Left)
                     hasTopArrow = false;
 
-                if (right > ((CustomOutbarGroup)selectedGroup).ItemsRect.Right)
+                if (right > selectedGroup.ItemsRect.Right)
                     hasBottomArrow = false;
 
                 int pos = GetDragPlacePos();
@@ -440,7 +439,7 @@ namespace MidaVan{
                                    if (effect == DragDropEffects.Move){
                                        if (!(exactItem.Group is IOutbarGroupEx) ||
                                             !((IOutbarGroupEx)exactItem.Group).ReadOnly){
-                                           ((IList)exactItem.Group.Items).Remove(exactItem);
+                                           exactItem.Group.Items.Remove(exactItem);
                                        }
                                    }
                           }
@@ -518,7 +517,7 @@ namespace MidaVan{
         /// collection order.
         /// </summary>
         IOutbarGroup FindHitGroup(Point Pt){
-            foreach (CustomOutbarGroup group in (Groups as ICollection)){
+            foreach (CustomOutbarGroup group in Groups){
                 if (group.MouseOn(Pt))
                     return group;
             }
@@ -638,7 +637,7 @@ namespace MidaVan{
 
                 int index = Groups.IndexOf(Group);
 
-                if (index == ((ICollection)Groups).Count - 1)
+                if (index == Groups.Count - 1)
                     index--;
                 else
                     index ++;
@@ -930,7 +929,7 @@ namespace MidaVan{
             set {
                 if (itemsForeColor != value){
                     itemsForeColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentItemsForeColor)
                             group.UpdateItemsForeColor(value);
                     }
@@ -944,7 +943,7 @@ namespace MidaVan{
             set {
                 if (itemsDisabledForeColor != value){
                     itemsDisabledForeColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentItemsDisabledForeColor)
                             group.UpdateItemsDisabledForeColor(value);
                     }
@@ -958,7 +957,7 @@ namespace MidaVan{
             set {
                 if (itemSpace != value){
                     itemSpace = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentItemSpace)
                           group.UpdateItemSpace(value);
                     }
@@ -979,7 +978,7 @@ namespace MidaVan{
                 ValidateItemStyle(value);
                 if (itemStyle != value){
                     itemStyle = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentItemStyle)
                             group.UpdateItemStyle(value);
                     }
@@ -1062,7 +1061,7 @@ namespace MidaVan{
             set {
                 if (groupCursor != value){
                     groupCursor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentGroupCursor)
                             group.UpdateGroupCursor(value);
                     }
@@ -1370,7 +1369,7 @@ namespace MidaVan{
                     if (dragPlace == 0) {
                         return group.ItemsRect.Left;
                     }else{
-                          IOutbarItem item = (IOutbarItem)((IList)group.Items)[dragPlace - 1];
+                          IOutbarItem item = (IOutbarItem)group.Items[dragPlace - 1];
                           return item.ItemRect.Right + group.ItemSpace;
                     }
                 case MidaVan.ItemStyle.LargeIconsText:
@@ -1378,7 +1377,7 @@ namespace MidaVan{
                 if (dragPlace == 0){
                     return group.ItemsRect.Top;
                 }else{
-                      IOutbarItem item = (IOutbarItem)((IList)group.Items)[dragPlace - 1];
+                      IOutbarItem item = (IOutbarItem)group.Items[dragPlace - 1];
                       return item.ItemRect.Bottom + group.ItemSpace;
                 }
                 default:
@@ -1408,7 +1407,7 @@ namespace MidaVan{
                     if (dragPlace == 0){
                         top = group.ItemsRect.Top + Consts.DefaultDragArrowSize;
                     }else{
-                        top = ((IOutbarItem)((IList)group.Items)[dragPlace - 1]).ItemRect.Top - group.ItemSpace;
+                        top = ((IOutbarItem)group.Items[dragPlace - 1]).ItemRect.Top - group.ItemSpace;
                     }
 
                     // With no image list, the marker height is just ItemSpace.
@@ -1445,7 +1444,7 @@ namespace MidaVan{
                     return;
 
                 IOutbarItem item = obj.Clone();
-                ((IList)selectedGroup.Items).Insert(dragPlace, item);
+                selectedGroup.Items.Insert(dragPlace, item);
             }finally{
                 this.DragPlace = -1;
             }
@@ -1528,7 +1527,7 @@ namespace MidaVan{
             set {
                 if (allowDragGroups != value) {
                     allowDragGroups = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentAllowDragGroups)
                             group.UpdateAllowDragGroups(value);
                     }
@@ -1546,7 +1545,7 @@ namespace MidaVan{
             set {
                 if (allowDragItems != value) {
                     allowDragItems = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         group.UpdateAllowDragItems(value);
                     }
                 }
@@ -1559,7 +1558,7 @@ namespace MidaVan{
             set {
                 if (dragCaptionColor != value){
                     dragCaptionColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentDragCaptionColor)
                             group.UpdateDragCaptionColor(value);
                     }
@@ -1573,7 +1572,7 @@ namespace MidaVan{
             set {
                 if (dragCaptionFontColor != value){
                     dragCaptionFontColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentDragCaptionFontColor)
                             group.UpdateDragCaptionFontColor(value);
                     }
@@ -1587,7 +1586,7 @@ namespace MidaVan{
             set {
                 if (dragPlaceColor != value){
                     dragPlaceColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentDragPlaceColor)
                             group.UpdateDragPlaceColor(value);
                     }           
@@ -1905,7 +1904,7 @@ namespace MidaVan{
             set {
                 if (headerBackColor != value){
                     headerBackColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentHeaderBackColor)
                             group.UpdateHeaderBackColor(value);
                     }
@@ -1919,7 +1918,7 @@ namespace MidaVan{
             set {
                 if (headerForeColor != value){
                     headerForeColor = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentHeaderForeColor)
                             group.UpdateHeaderForeColor(value);
                     }
@@ -1934,7 +1933,7 @@ namespace MidaVan{
             set {
                 if (captionAlignment != value){
                     captionAlignment = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentCaptionAlignment)
                             group.UpdateCaptionAlignment(value);
                     }
@@ -1948,7 +1947,7 @@ namespace MidaVan{
             set {
                 if (largeImages != value){
                     largeImages = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentLargeImages)
                             group.UpdateLargeImages(value);
                     }
@@ -1963,7 +1962,7 @@ namespace MidaVan{
             set {
                 if (smallImages != value){
                     smallImages = value;
-                    foreach (CustomOutbarGroup group in (Groups as ICollection)){
+                    foreach (CustomOutbarGroup group in Groups){
                         if (group.ParentSmallImages)
                             group.UpdateSmallImages(value);
                     }

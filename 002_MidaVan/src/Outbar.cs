@@ -472,8 +472,7 @@ namespace MidaVan
 					
 										for(int i = topIndex + 1; i <= bottomIndex; i++)
 										{
-											IOutbarGroup group = Groups[i];
-											((OutbarGroup)group).PaintGroup(tempGraphics);
+											Groups[i].PaintGroup(tempGraphics);
 										}
 			
 										SmoothScrollGroupPaint(tempGraphics, BottomGroup);
@@ -485,7 +484,7 @@ namespace MidaVan
 								// Step sizes build up in a double and are cut to whole pixels, so
 								// rounding does not pile up. Example: 90 pixels over 4 steps moves
 								// 22, 23, 22 and 23, and ydelta ends at 0.
-								double dydelta = (double)ydelta / (double)count;
+								double dydelta = (double)ydelta / count;
 								double ddydelta = ydelta;
 			
 								ThreadPriority priority = Thread.CurrentThread.Priority;

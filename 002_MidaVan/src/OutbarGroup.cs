@@ -79,10 +79,10 @@ namespace MidaVan
 		/// </summary>
 		private bool IsTopIndex(int Index)
 		{
-			int top = ((IOutbarItem) Items[Index]).ItemRect.Top;
+			int top = Items[Index].ItemRect.Top;
 
 			for (int i=Index;i >= 0;i--) 
-				if (((IOutbarItem) Items[i]).ItemRect.Top < top)
+				if (Items[i].ItemRect.Top < top)
 					return false;
 			return true;
 		}
@@ -697,7 +697,7 @@ namespace MidaVan
 				// Starts or stops the Outbar's repeat timer that drives scrolling while the button
 				// is held.
 				if (Outbar != null)
-					((CustomOutbar) Outbar).UpdateScrollButtonTimer(value);
+					Outbar.UpdateScrollButtonTimer(value);
 
 			}
 		}
@@ -717,7 +717,7 @@ namespace MidaVan
 				InvalidateRect(buttonUpRect);
 
 				if (Outbar != null)
-					((CustomOutbar) Outbar).UpdateScrollButtonTimer(value);
+					Outbar.UpdateScrollButtonTimer(value);
 			}
 		}
 

@@ -360,7 +360,7 @@ namespace MidaVan
 		/// <summary>
 		/// Scrolls so the item shows; a group that shows all its items has nothing to do.
 		/// </summary>
-		public virtual void MakeVisible(IOutbarItem Item, bool ParitalOK)
+		public virtual void MakeVisible(IOutbarItem Item, bool PartialOK)
 		{
 		}
 

@@ -169,19 +169,19 @@ namespace MidaVan
 					height += group.HeaderHeight + GroupSpace;
 				}
 
-				int sheight;
+				int selectedHeight;
 				if(height + ((CustomOutbarGroup)SelectedGroup).MinItemsHeight < r.Height)
-					sheight = r.Height - height;
+					selectedHeight = r.Height - height;
 				else
-					sheight = ((CustomOutbarGroup)SelectedGroup).MinItemsHeight;
+					selectedHeight = ((CustomOutbarGroup)SelectedGroup).MinItemsHeight;
 
 				int y = r.Top;
 				int x = r.Left;
 				foreach(OutbarGroup group in Groups)
 				{
-					int isheight = group == SelectedGroup ? sheight : 0;
-					group.CalcLocation(x, y, isheight);
-					y += group.HeaderHeight + isheight + GroupSpace;
+					int itemsHeight = group == SelectedGroup ? selectedHeight : 0;
+					group.CalcLocation(x, y, itemsHeight);
+					y += group.HeaderHeight + itemsHeight + GroupSpace;
 				}
 			}
 
@@ -484,8 +484,8 @@ namespace MidaVan
 								// Step sizes build up in a double and are cut to whole pixels, so
 								// rounding does not pile up. Example: 90 pixels over 4 steps moves
 								// 22, 23, 22 and 23, and ydelta ends at 0.
-								double dydelta = (double)ydelta / count;
-								double ddydelta = ydelta;
+								double stepDelta = (double)ydelta / count;
+								double exactDelta = ydelta;
 			
 								ThreadPriority priority = Thread.CurrentThread.Priority;
 								// Priority is raised so the frames keep even timing. The finally
@@ -497,9 +497,9 @@ namespace MidaVan
 									{
 										long begin = DateTime.Now.Ticks;
 			
-										ddydelta = ddydelta - dydelta;
-										int yyd = (int)(ydelta - ddydelta);
-										ydelta = ydelta - yyd;
+										exactDelta = exactDelta - stepDelta;
+										int step = (int)(ydelta - exactDelta);
+										ydelta = ydelta - step;
 									
 										//draw current position
 										bufferGraphics.DrawImageUnscaled(viewImage, 0, 0, viewImage.Width, viewImage.Height);

@@ -117,9 +117,9 @@ namespace MidaVan
 			// Пытаемся спустится вниз, сколько можно по полной
 			for (int i=index;i < Items.Count;i++) 
 			{
-				IOutbarItem Item1 = Items[i];
+				IOutbarItem NextItem = Items[i];
 				// Rows are counted by changes in Top, so several icons sharing one row count once.
-				if (Item1.ItemRect.Bottom > y) 
+				if (NextItem.ItemRect.Bottom > y) 
 				{
 					// Дошли до низа
 					SetTopItemInternal(Item);
@@ -129,10 +129,10 @@ namespace MidaVan
 				}
 				else
 				{
-					h = Item1.ItemRect.Bottom;
-					if (Item1.ItemRect.Top > lastTop) 
+					h = NextItem.ItemRect.Bottom;
+					if (NextItem.ItemRect.Top > lastTop) 
 						rows ++;
-					lastTop = Item1.ItemRect.Top;
+					lastTop = NextItem.ItemRect.Top;
 				}
 			} 
 
@@ -143,10 +143,10 @@ namespace MidaVan
 			int sz = ItemsRect.Height - ItemSpace * 2;
 			for (int i=index;i >= 0;i--) 
 			{
-				IOutbarItem Item2 = Items[i];
-				if ((h - Item2.ItemRect.Top) < sz) 
+				IOutbarItem PrevItem = Items[i];
+				if ((h - PrevItem.ItemRect.Top) < sz) 
 				{
-					Item = Item2;
+					Item = PrevItem;
 				}
 				else 
 					break;
@@ -246,7 +246,7 @@ namespace MidaVan
 				if (ImageList == null) 
 					throw(new InvalidOperationException());
 				// Width 200, arrow 10, ItemSpace 4 and 32-pixel images give (200 - 20 - 8) / 40 =
-				// 4 items per row. A result of 0 still places one item per row, since perrow
+				// 4 items per row. A result of 0 still places one item per row, since inRow
 				// reaches 1 before the check.
 				ItemsPerRow = (Width - Consts.DefaultDragArrowSize*2 - ItemSpace*2) / (ImageList.ImageSize.Width + ItemSpace*2);
 			}
@@ -254,27 +254,27 @@ namespace MidaVan
 				ItemsPerRow = 1;
 
 			// Размещаем по строкам
-			int perrow = 0;
+			int inRow = 0;
 			int left = top;
 			totalRows = 0;
 			foreach (CustomOutbarItem Item in Items) 
 			{
 				Item.CalcSize(left, Width, y);
 
-				perrow ++;
+				inRow ++;
 
-				if (perrow < ItemsPerRow) 
+				if (inRow < ItemsPerRow) 
 					left += ImageList.ImageSize.Width + ItemSpace * 2;
 				else 
 				{
 					y += Item.Height + ItemSpace * 2;
 					left = top;
-					perrow = 0;
+					inRow = 0;
 					totalRows ++;
 				}
 			}
 			// A last row that is only partly filled is a row too.
-			if (perrow > 0)
+			if (inRow > 0)
 				totalRows ++;
 
 			// After layout every row is treated as visible until SetTopItem narrows it.
@@ -370,13 +370,13 @@ namespace MidaVan
 		{
 			if (Delta == 0) return;
 
-			int topv = TopItem.ItemRect.Top;
+			int top = TopItem.ItemRect.Top;
 
 			int index = Items.IndexOf(TopItem);
 			for (int i=index;i>= 0 && i < Items.Count;i += Delta) 
 			{
 				IOutbarItem Item = Items[i];
-				if (Item.ItemRect.Top != topv) 
+				if (Item.ItemRect.Top != top) 
 				{
 					UpdateTopItem(Item);
 					break;
@@ -594,11 +594,11 @@ namespace MidaVan
 		}
 
 		// Сделать так чтобы Item был полностью или частично виден
-		public override void MakeVisible(IOutbarItem Item, bool ParitalOK)
+		public override void MakeVisible(IOutbarItem Item, bool PartialOK)
 		{
 			int index = Items.IndexOf(Item);
-			int tpindex = Items.IndexOf(TopItem);
-			if (index < tpindex) 
+			int topIndex = Items.IndexOf(TopItem);
+			if (index < topIndex) 
 			{
 				UpdateTopItem(Item);
 				return;
@@ -606,15 +606,15 @@ namespace MidaVan
 		
 			int sz = ItemsRect.Height - ItemSpace;
 			int y;
-			if (ParitalOK) 
+			if (PartialOK) 
 				y = Item.ItemRect.Top;
 			else
 				y = Item.ItemRect.Bottom + ItemSpace;
 			for (int i=index - 1;i >= 0;i--) 
 			{
-				IOutbarItem Item2 = Items[i];
-				if ((y - Item2.ItemRect.Top) < sz) 
-					Item = Item2;
+				IOutbarItem PrevItem = Items[i];
+				if ((y - PrevItem.ItemRect.Top) < sz) 
+					Item = PrevItem;
 				else 
 					break;
 			} 

@@ -15,24 +15,24 @@ namespace MidaVan
 			// The caption counts as hot only when the pointer is over this exact item, the item is
 			// enabled and the bar has hot tracking turned on.
 			bool HotItem = Outbar.HitTest.ExactItem == this && Enabled && Outbar.HotTrack;
-			Color ForeCol;
-			Font Fnt = Font;
+			Color CaptionColor;
+			Font CaptionFont = Font;
 			if (HotItem)
 			{
-				ForeCol = XPThemes.GetGroupItemCaptionColor(true);
-				Fnt = new Font(Fnt.Name, Fnt.Size, Fnt.Style | FontStyle.Underline);
+				CaptionColor = XPThemes.GetGroupItemCaptionColor(true);
+				CaptionFont = new Font(CaptionFont.Name, CaptionFont.Size, CaptionFont.Style | FontStyle.Underline);
 			}
 			else
 				if (Enabled)
-				ForeCol = XPThemes.GetGroupItemCaptionColor(false);
+				CaptionColor = XPThemes.GetGroupItemCaptionColor(false);
 			else
-				ForeCol = DisabledForeColor;
+				CaptionColor = DisabledForeColor;
 
-			using (SolidBrush CaptionBrush = new SolidBrush(ForeCol))
+			using (SolidBrush CaptionBrush = new SolidBrush(CaptionColor))
 			using (StringFormat CaptionFormat = new StringFormat(StringFormatFlags.NoWrap))
-				Graphics.DrawString(Caption, Fnt, CaptionBrush, CaptionRect, CaptionFormat);
+				Graphics.DrawString(Caption, CaptionFont, CaptionBrush, CaptionRect, CaptionFormat);
 			if (HotItem)
-				Fnt.Dispose();
+				CaptionFont.Dispose();
 		}
 
 		void PaintImage(Graphics Graphics)
@@ -51,9 +51,9 @@ namespace MidaVan
 		protected internal override void CalcSize(int Left, int Top, int Width)
 		{
 
-			Rectangle IRect = ItemRect;
-			Rectangle IRct = ImageRect;
-			Rectangle CRect = CaptionRect;
+			Rectangle NewItemRect = ItemRect;
+			Rectangle NewImageRect = ImageRect;
+			Rectangle NewCaptionRect = CaptionRect;
 
 			CustomOutbar Outbar = this.Outbar as CustomOutbar;
 			
@@ -66,27 +66,27 @@ namespace MidaVan
 			// For example, a 16-pixel image, 13-pixel text and a border of 2 give 20.
 			int LineHeight = Math.Max(ImageSize.Height, TextSize.Height) + Outbar.BorderSize * 2;
 
-			IRect = new Rectangle(Left, Top, Width, LineHeight);
-			IRct = new Rectangle(Left, Top, ImageSize.Width, ImageSize.Height);
-			OutbarUtils.VCenterRect(ref IRct, LineHeight);
+			NewItemRect = new Rectangle(Left, Top, Width, LineHeight);
+			NewImageRect = new Rectangle(Left, Top, ImageSize.Width, ImageSize.Height);
+			OutbarUtils.VCenterRect(ref NewImageRect, LineHeight);
 
 			
 			// With no image the caption starts at the left edge, and no gap for the border is
 			// left.
 			if (ImageSize.Width > 0)
-				CRect = new Rectangle(Left + ImageSize.Width + Outbar.BorderSize, Top,
+				NewCaptionRect = new Rectangle(Left + ImageSize.Width + Outbar.BorderSize, Top,
 					Width - ImageSize.Width - Outbar.BorderSize, TextSize.Height);
 			else
-				CRect = new Rectangle(Left, Top, Width, TextSize.Height);
+				NewCaptionRect = new Rectangle(Left, Top, Width, TextSize.Height);
 
-			OutbarUtils.VCenterRect(ref CRect, LineHeight);
+			OutbarUtils.VCenterRect(ref NewCaptionRect, LineHeight);
 
 			// Narrow the caption to the measured text width so the hover underline and the
 			// invalidated area cover only the text, not the rest of the row.
-			CRect.Width = TextSize.Width;
-			OutbarUtils.FixRectByRect(ref CRect, IRect);
+			NewCaptionRect.Width = TextSize.Width;
+			OutbarUtils.FixRectByRect(ref NewCaptionRect, NewItemRect);
 
-			SetRect(IRect, IRct, CRect);
+			SetRect(NewItemRect, NewImageRect, NewCaptionRect);
 		}
 
 		protected internal override Rectangle GetBetweenArea()

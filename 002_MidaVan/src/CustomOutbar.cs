@@ -717,23 +717,23 @@ namespace MidaVan{
                     base.OnPaintBackground(new PaintEventArgs(Graphics, Rect));
                     break;
                 case BackgroundMode.VerticalGradient:
-                    Brush brush1 = new LinearGradientBrush(new Point(0, 0), new Point(0, Rect.Bottom),
+                    Brush verticalBrush = new LinearGradientBrush(new Point(0, 0), new Point(0, Rect.Bottom),
                                                             gradientBeginColor, gradientEndColor);
                     try{
-                        Graphics.FillRectangle(brush1, Rect);
+                        Graphics.FillRectangle(verticalBrush, Rect);
                     }finally{
-                        if (brush1 != null)
-                            brush1.Dispose();
+                        if (verticalBrush != null)
+                            verticalBrush.Dispose();
                     }
                     break;
                 case BackgroundMode.HorizontalGradient:
-                    Brush brush2 = new LinearGradientBrush(new Point(0, 0), new Point(Rect.Width, 0),
+                    Brush horizontalBrush = new LinearGradientBrush(new Point(0, 0), new Point(Rect.Width, 0),
                                                             gradientBeginColor, gradientEndColor);
                     try{
-                        Graphics.FillRectangle(brush2, Rect);
+                        Graphics.FillRectangle(horizontalBrush, Rect);
                     }finally{
-                        if (brush2 != null)
-                            brush2.Dispose();
+                        if (horizontalBrush != null)
+                            horizontalBrush.Dispose();
                     }
                     break;
                 case BackgroundMode.ThemedBackground:
@@ -1418,13 +1418,13 @@ namespace MidaVan{
                 case MidaVan.ItemStyle.LargeIconsText:
                 case MidaVan.ItemStyle.SmallIconsText:
 
-                    int top1 = pos - Consts.DefaultDragArrowSize;
-                    int bottom1 = pos + Consts.DefaultDragArrowSize;
+                    int listTop = pos - Consts.DefaultDragArrowSize;
+                    int listBottom = pos + Consts.DefaultDragArrowSize;
 
-                    int left1 = group.ItemsRect.Left + Consts.DefaultDragArrowSize * 2;
-                    int right1 = group.ItemsRect.Right - Consts.DefaultDragArrowSize * 2;
+                    int listLeft = group.ItemsRect.Left + Consts.DefaultDragArrowSize * 2;
+                    int listRight = group.ItemsRect.Right - Consts.DefaultDragArrowSize * 2;
 
-                    return new Rectangle(left1, top1, right1 - left1, bottom1 - top1 + 1);
+                    return new Rectangle(listLeft, listTop, listRight - listLeft, listBottom - listTop + 1);
 
                 default:
                     throw new InvalidOperationException();

@@ -106,7 +106,6 @@ namespace MidaVan
 
 		protected internal override Size GetImageSize()
 		{
-			IOutbarGroup Group = this.Group;
 			ImageList Imgs = Group.GetImageList();
 			// A missing image list or an index out of range gives a zero size, and then no space
 			// is reserved for an image.
